@@ -1,0 +1,16 @@
+#pragma warning disable 1591
+namespace Jalnovik.AppComponent.DynamicDataGrid {
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Net.Http.Json;
+    using Microsoft.AspNetCore.Components;
+    using Jalnovik.JalnovikBlazor.Display;
+    public partial class AnnouncementMarkdown : AnnouncementText
+    {
+        protected override void OnInitialized()
+        {
+            ContentType = Jalnovik.JalnovikBlazor.Display.ContentType.Markdown;
+        }
+    }
+}
+#pragma warning restore 1591
