@@ -173,7 +173,7 @@ namespace Jalnovik.AppComponent.DynamicDataGrid {
             System.Globalization.CultureInfo cultureInfo;
             try
             {
-                cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(culture);
+                cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(culture, predefinedOnly: true);
             }
             catch (System.Globalization.CultureNotFoundException)
             {

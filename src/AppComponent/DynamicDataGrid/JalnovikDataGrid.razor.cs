@@ -246,6 +246,8 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
         builder.AddComponentParameter(21, "RowLoadingContent", (RenderFragment)RenderRowLoadingContent);
         builder.AddComponentParameter(22, "NoRecordsContent", (RenderFragment)RenderNoRecordsContent);
         builder.AddComponentParameter(23, "PagerContent", (RenderFragment)RenderPagerContent);
+        builder.AddComponentParameter(24, "Style", GenerateInlineStyle());
+        builder.AddComponentParameter(25, "Class", CssClasses);
         builder.CloseComponent();
     }
 
