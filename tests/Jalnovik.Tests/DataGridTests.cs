@@ -109,12 +109,13 @@ public class DataGridTests : IAsyncLifetime
     }
 
     [Fact]
-    public void Shows_a_skeleton_while_loading_and_the_empty_state_when_there_are_no_items()
+    public void Shows_a_skeleton_while_loading_and_the_empty_state_whose_add_starts_the_first_item()
     {
         var viewModel = new TestListViewModel<Announcement>();
         context.Services.AddSingleton<ListViewModelBase<Announcement>>(viewModel);
+        Announcement? added = null;
 
-        var grid = context.Render<JalnovikDataGrid<Announcement>>();
+        var grid = context.Render<JalnovikDataGrid<Announcement>>(p => p.Add(x => x.OnAddButtonClick, a => added = a));
         Assert.NotEmpty(grid.FindAll(".mud-skeleton"));
         Assert.DoesNotContain("Nothing here yet", grid.Markup);
 
@@ -123,6 +124,13 @@ public class DataGridTests : IAsyncLifetime
         grid.WaitForAssertion(() => Assert.Contains("Nothing here yet", grid.Markup));
         Assert.Contains("There are no items yet. Add the first one.", grid.Markup);
         Assert.Empty(grid.FindAll(".mud-skeleton"));
+
+        grid.Find(".pa-6 button").Click();
+        Assert.NotNull(added);
+        Assert.Same(viewModel.EditingItem, added);
+        added.Title = "First";
+        grid.InvokeAsync(grid.Instance.DialogSubmit);
+        grid.WaitForAssertion(() => Assert.Equal(["First"], RowTitles(grid)));
     }
 
     [Fact]

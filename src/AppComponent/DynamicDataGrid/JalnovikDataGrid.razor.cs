@@ -360,6 +360,7 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
             builder.AddComponentParameter(103, "Body", new MarkupString(Localizer[SharedResource.Data_Empty_Body_Add].ToString()));
             builder.AddComponentParameter(104, "PrimaryButtonLabel", Localizer[SharedResource.Data_Empty_PrimaryButtonLabel_Add].Value);
             builder.AddComponentParameter(105, "PrimaryButtonIcon", AddIcon);
+            builder.AddComponentParameter(109, "PrimaryButtonClick", EventCallback.Factory.Create(this, AddButtonClick));
             builder.CloseComponent();
         }
         else
