@@ -46,7 +46,7 @@ public class AnnouncementTests : IAsyncLifetime
     {
         var dialogs = context.Render<MudDialogProvider>();
 
-        context.Render<AnnouncementText>(p => p
+        var announcement = context.Render<AnnouncementText>(p => p
             .Add(x => x.Id, "notice")
             .Add(x => x.Title, "Maintenance")
             .Add(x => x.Content, "Down <b>tonight</b>")
@@ -63,6 +63,9 @@ public class AnnouncementTests : IAsyncLifetime
         Assert.NotNull(dialogs.Find(".mud-dialog-title .mud-button-close"));
         Assert.Equal("Got it", dialogs.Find(".mud-dialog-actions button").TextContent.Trim());
         Assert.Empty(dialogs.FindAll("input[type=checkbox]"));
+
+        announcement.Render(p => p.Add(x => x.Title, "Maintenance"));
+        Assert.Single(dialogs.FindAll(".mud-dialog"));
     }
 
     [Fact]
@@ -103,7 +106,7 @@ public class AnnouncementTests : IAsyncLifetime
         Assert.Equal("DoNotShowAnnouncement", set.Arguments[0]);
         Assert.Equal("\"True\"", set.Arguments[1]);
         var options = Assert.IsType<CookieOptions>(set.Arguments[2]);
-        Assert.Equal("localhost", options.Domain);
+        Assert.Null(options.Domain);
         Assert.True(options.ExpiresAt > DateTimeOffset.Now.AddDays(360));
 
         dialogs.Find("input[type=checkbox]").Change(false);

@@ -92,20 +92,24 @@ public class DataGridTests : IAsyncLifetime
     [Fact]
     public void Custom_columns_replace_a_property_column_or_add_a_template_column()
     {
-        Loaded(Item("First"));
+        Loaded(Item("First") with { AnnouncementStartDateTime = new DateTimeOffset(2026, 3, 4, 0, 0, 0, TimeSpan.Zero) });
         CustomColumnDescriptor<Announcement>[] columns =
         [
             new() { PropertyName = nameof(Announcement.Title), Template = a => b => b.AddContent(0, $"<{a.Title}>") },
+            new() { PropertyName = nameof(Announcement.AnnouncementStartDateTime), Title = "Starts" },
             new() { PropertyName = "Extra", Title = "Extra", Template = a => b => b.AddContent(0, "extra cell") },
+            new() { PropertyName = "Note", Title = "Note" },
         ];
 
         var grid = context.Render<JalnovikDataGrid<Announcement>>(p => p.Add(x => x.CustomColumns, columns));
 
-        Assert.Equal(["Title", "Start date and time", "End date and time", "Extra", "Action"],
+        Assert.Equal(["Title", "Starts", "End date and time", "Extra", "Note", "Action"],
             Headers(grid));
         var cells = grid.Find("tbody tr.mud-table-row").QuerySelectorAll("td").Select(c => c.TextContent.Trim()).ToList();
         Assert.Equal("<First>", cells[0]);
+        Assert.Contains("2026", cells[1]);
         Assert.Equal("extra cell", cells[3]);
+        Assert.Equal("", cells[4]);
     }
 
     [Fact]
@@ -193,9 +197,9 @@ public class DataGridTests : IAsyncLifetime
     {
         Loaded(Item("First"));
 
-        var grid = context.Render<JalnovikDataGrid<Announcement>>(p => p.Add(x => x.Width, "600px").Add(x => x.Margin, "4px"));
+        var grid = context.Render<JalnovikDataGrid<Announcement>>(p => p.Add(x => x.Width, "600px").Add(x => x.Margin, "4px").Add(x => x.CssClasses, "my-grid"));
 
         Assert.Equal("max-width:100%;width:600px;margin:4px;", grid.Instance.GenerateInlineStyle());
-        Assert.StartsWith("max-width:100%;width:600px;margin:4px;", grid.Find(".mud-data-grid").GetAttribute("style"));
+        Assert.StartsWith("max-width:100%;width:600px;margin:4px;", grid.Find(".mud-data-grid.my-grid").GetAttribute("style"));
     }
 }

@@ -116,8 +116,16 @@ namespace Jalnovik.AppComponent.DynamicDataGrid {
 
         private bool IsRTL => DefaultCulture.TextInfo.IsRightToLeft;
 
+        private bool isDialogRequested;
+
         protected override async Task OnParametersSetAsync()
         {
+            // The dialog is opened once. Later parameter sets from the parent do not open it again.
+            if (isDialogRequested)
+            {
+                return;
+            }
+            isDialogRequested = true;
             var cookie = await CookieStorage.GetItemAsync<string>(CookieName).ConfigureAwait(false);
             if (!string.Equals(cookie, true.ToString(), StringComparison.OrdinalIgnoreCase))
             {
@@ -153,7 +161,6 @@ namespace Jalnovik.AppComponent.DynamicDataGrid {
                 {
                     Secure = true,
                     SameSite = "Strict",
-                    Domain = "localhost",
                     HttpOnly = false,
                     ExpiresAt = DateTime.Now.AddYears(1)
                 };

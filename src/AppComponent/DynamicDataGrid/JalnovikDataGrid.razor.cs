@@ -272,8 +272,9 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
                 builder.AddComponentParameter(32, "Title", string.IsNullOrEmpty(custom.Title) ? defaultTitle : custom.Title);
                 builder.AddComponentParameter(33, "Filterable", (bool?)custom.IsFilterable);
                 builder.AddComponentParameter(34, "Sortable", (bool?)custom.IsSortable);
-                // The template is called with the row's item each time the cell renders.
-                builder.AddComponentParameter(35, "CellTemplate", (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(36, custom.Template(context.Item))));
+                // The template is called with the row's item each time the cell renders. Without a
+                // template, the cell shows the property's value as usual.
+                builder.AddComponentParameter(35, "CellTemplate", custom.Template is null ? null : (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(36, custom.Template(context.Item))));
                 builder.CloseComponent();
             }
             else
@@ -295,7 +296,7 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
             builder.AddComponentParameter(51, "Title", custom.Title);
             builder.AddComponentParameter(52, "Filterable", (bool?)custom.IsFilterable);
             builder.AddComponentParameter(53, "Sortable", (bool?)custom.IsSortable);
-            builder.AddComponentParameter(54, "CellTemplate", (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(55, custom.Template(context.Item))));
+            builder.AddComponentParameter(54, "CellTemplate", custom.Template is null ? null : (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(55, custom.Template(context.Item))));
             builder.CloseComponent();
         }
 
@@ -434,7 +435,8 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
 /// <summary>
 /// Set PropertyName to the exact name of a property on T to replace that column. Any other name
 /// adds an extra template column. Template receives the row item and is called for every rendered
-/// cell.
+/// cell. With no Template, a replaced column shows the property's value and an extra column's cells
+/// stay empty.
 /// </summary>
 public class CustomColumnDescriptor<T>
 {
