@@ -16,7 +16,7 @@ namespace Jalnovik.JalnovikBlazor.ComponentModel.Models
     [Jalnovik.JalnovikBlazor.Inputs.DynamicForms.RenderObject]
     [Jalnovik.JalnovikBlazor.Inputs.DynamicForms.RenderValidationSummary]
     [Jalnovik.JalnovikBlazor.Inputs.DynamicForms.RenderDataAnnotationsValidator]
-    public record AnnouncementExperience : IEquatable<AnnouncementExperience>
+    public record AnnouncementExperience
     {
         /// <summary>
         /// Full Screen configuration.
