@@ -166,7 +166,6 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
     {
         if (OnAddButtonClick.HasDelegate)
         {
-            
             // The add command runs first so that ViewModel.EditingItem is already set when it is
             // handed to the callback. With no handler attached, the button does nothing at all.
             ViewModel.StartAddCommand.Execute(null);
@@ -177,12 +176,10 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
     {
         if (OnEditButtonClick.HasDelegate)
         {
-            
             // As with add, the edit command prepares EditingItem from the row before the handler
             // sees it.
             ViewModel.StartEditCommand.Execute(item);
             await OnEditButtonClick.InvokeAsync(ViewModel.EditingItem).ConfigureAwait(false);
-
         }
     }
     private async Task RemoveButtonClick(T item)
@@ -270,8 +267,8 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
                 // An empty or null custom title keeps the attribute-derived title, and that falls
                 // back to the property name.
                 builder.AddComponentParameter(32, "Title", string.IsNullOrEmpty(custom.Title) ? defaultTitle : custom.Title);
-                builder.AddComponentParameter(33, "Filterable", (bool?)custom.IsFilterable);
-                builder.AddComponentParameter(34, "Sortable", (bool?)custom.IsSortable);
+                builder.AddComponentParameter(33, "Filterable", custom.IsFilterable);
+                builder.AddComponentParameter(34, "Sortable", custom.IsSortable);
                 // The template is called with the row's item each time the cell renders. Without a
                 // template, the cell shows the property's value as usual.
                 builder.AddComponentParameter(35, "CellTemplate", custom.Template is null ? null : (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(36, custom.Template(context.Item))));
@@ -282,8 +279,8 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
                 builder.OpenComponent<PropertyColumn<T, object>>(40);
                 builder.AddComponentParameter(41, "Property", CreatePropertyExpression(col.PropertyName));
                 builder.AddComponentParameter(42, "Title", defaultTitle);
-                builder.AddComponentParameter(43, "Filterable", (bool?)col.IsFilterable);
-                builder.AddComponentParameter(44, "Sortable", (bool?)col.IsSortable);
+                builder.AddComponentParameter(43, "Filterable", col.IsFilterable);
+                builder.AddComponentParameter(44, "Sortable", col.IsSortable);
                 builder.CloseComponent();
             }
         }
@@ -294,8 +291,8 @@ public class JalnovikDataGrid<T> : MvvmComponentBase<ListViewModelBase<T>>, ICan
         {
             builder.OpenComponent<TemplateColumn<T>>(50);
             builder.AddComponentParameter(51, "Title", custom.Title);
-            builder.AddComponentParameter(52, "Filterable", (bool?)custom.IsFilterable);
-            builder.AddComponentParameter(53, "Sortable", (bool?)custom.IsSortable);
+            builder.AddComponentParameter(52, "Filterable", custom.IsFilterable);
+            builder.AddComponentParameter(53, "Sortable", custom.IsSortable);
             builder.AddComponentParameter(54, "CellTemplate", custom.Template is null ? null : (RenderFragment<CellContext<T>>)(context => cell => cell.AddContent(55, custom.Template(context.Item))));
             builder.CloseComponent();
         }
