@@ -5,7 +5,7 @@ namespace Jalnovik.TestTools;
 /// anything matching these strings.
 /// </summary>
 public static class TestToolsDomainConstants
-    {
+{
     public const string ServiceAcronym = "tms";
     public const string ServiceNamespace = "ilearn-tms";
-    }
+}

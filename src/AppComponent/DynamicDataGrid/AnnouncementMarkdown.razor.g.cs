@@ -1,8 +1,5 @@
 #pragma warning disable 1591
 namespace Jalnovik.AppComponent.DynamicDataGrid {
-    using System.Net.Http;
-    using System.Net.Http.Headers;
-    using System.Net.Http.Json;
     using Microsoft.AspNetCore.Components;
     using Jalnovik.JalnovikBlazor.Display;
     public partial class AnnouncementMarkdown : AnnouncementText

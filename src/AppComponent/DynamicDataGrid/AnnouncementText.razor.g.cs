@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 namespace Jalnovik.AppComponent.DynamicDataGrid {
     using System;
-    using System.Net.Http.Json;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Components;
     using MudBlazor;

@@ -18,14 +18,14 @@ public static class SupportedLanguageHelper
   public static SupportedLanguage ToSupportedLanguage(CultureInfo culture)
   {
     foreach (var kv in LanguageMap)
-      {
+    {
       // Exact name match or same two-letter language, so "fr-CA" maps to French and "en-GB" to
       // English; dictionary order decides when several could match.
       if (string.Equals(kv.Value.Name, culture.Name, StringComparison.OrdinalIgnoreCase)
           || string.Equals(kv.Value.TwoLetterISOLanguageName,
             culture.TwoLetterISOLanguageName,
             StringComparison.OrdinalIgnoreCase))
-        {
+      {
         return kv.Key;
       }
     }
